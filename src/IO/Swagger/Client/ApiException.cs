@@ -1,0 +1,19 @@
+using System;
+
+namespace IO.Swagger.Client
+{
+    /// <summary>
+    /// HTTP-style error code, -1 when none is given, plus optional error content.
+    /// </summary>
+    public class ApiException : Exception
+    {
+        public int m_ErrorCode;
+        public object m_ErrorContent;
+
+        public ApiException(int i_ErrorCode = -1, string i_Message = "", object i_ErrorContent = null) : base(i_Message)
+        {
+            m_ErrorCode = i_ErrorCode;
+            m_ErrorContent = i_ErrorContent;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for all states. Every hook is empty, so subclasses override only what they need. Owner is
+/// the GameObject they fetch components from.
+/// </summary>
+public class State
+{
+    private GameObject m_Owner;
+
+    public State(GameObject owner)
+    {
+        m_Owner = owner;
+    }
+
+    public GameObject Owner { get { return m_Owner; } }
+
+    public virtual void OnLoad() { }
+    public virtual void OnEnter() { }
+    public virtual void OnFixedUpdate() { }
+    public virtual void OnUpdate() { }
+    public virtual void OnLateUpdate() { }
+    public virtual void OnExit() { }
+    public virtual void OnUnload() { }
+}
