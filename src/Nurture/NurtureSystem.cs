@@ -128,6 +128,7 @@ namespace Nurture
             m_Context.m_Character.m_OnMove += m_Camera.OnAnimalMove;
             m_Context.m_Character.m_OnMoveEnd += m_Camera.OnAnimalMoveEnd;
             m_Context.m_Character.m_OnEatFinish += OnFinishEat;
+            m_Camera.m_OnFadeInEnd += m_Controller.OnCameraFadeInEnd;
             
             m_FashionManager.m_Character.m_OnEquip += m_Context.m_Character.OnCustomizeAnimationStart;
 
@@ -144,6 +145,7 @@ namespace Nurture
                 m_Context.m_Character.m_OnMove -= m_Camera.OnAnimalMove;
                 m_Context.m_Character.m_OnMoveEnd -= m_Camera.OnAnimalMoveEnd;
                 m_Context.m_Character.m_OnEatFinish -= OnFinishEat;
+                m_Camera.m_OnFadeInEnd -= m_Controller.OnCameraFadeInEnd;
 
                 if(m_FashionManager != null && m_FashionManager.m_Character != null)
                     m_FashionManager.m_Character.m_OnEquip -= m_Context.m_Character.OnCustomizeAnimationStart;
@@ -151,11 +153,13 @@ namespace Nurture
         }
 
         /// <summary>
-        /// Hides the fish when eating finishes, whether or not the delayed hide has run yet.
+        /// Hides the fish when eating finishes, whether or not the delayed hide has run yet, and
+        /// lets the animal walk again.
         /// </summary>
         private void OnFinishEat()
         {
             this.m_Fish.SetActive(false);
+            m_Controller.m_FeedLock = false;
         }
     }
 }

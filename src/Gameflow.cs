@@ -1,0 +1,48 @@
+using System;
+
+/// <summary>
+/// The place of the game the player is in. A change runs the Exit callbacks of the current state,
+/// with NextState already set, then the Enter callbacks of the new one.
+/// </summary>
+public class Gameflow : Singleton<Gameflow>
+{
+    public enum GameState
+    {
+        None,
+        Park,
+        TestCustomMinigame,
+        PlayCustomMinigame,
+    }
+
+    public enum CallbackType
+    {
+        Enter,
+        Exit,
+    }
+
+    Action<GameState, CallbackType> m_AnyState = null;
+
+    public GameState CurrentState { get; private set; } = GameState.None;
+    public GameState NextState { get; private set; } = GameState.None;
+
+    public void RegisterCallbackAnyState(Action<GameState, CallbackType> i_Callback)
+    {
+        m_AnyState += i_Callback;
+    }
+
+    public void UnregisterCallbackAnyState(Action<GameState, CallbackType> i_Callback)
+    {
+        m_AnyState -= i_Callback;
+    }
+
+    public void ChangeState(GameState i_State)
+    {
+        NextState = i_State;
+        if (m_AnyState != null)
+            m_AnyState(CurrentState, CallbackType.Exit);
+
+        CurrentState = i_State;
+        if (m_AnyState != null)
+            m_AnyState(CurrentState, CallbackType.Enter);
+    }
+}
