@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// The place of the game the player is in. A change runs the Exit callbacks of the current state,
-/// with NextState already set, then the Enter callbacks of the new one.
+/// with NextState already set, and once the next place has loaded, its Enter callbacks.
 /// </summary>
 public class Gameflow : Singleton<Gameflow>
 {
@@ -35,13 +35,22 @@ public class Gameflow : Singleton<Gameflow>
         m_AnyState -= i_Callback;
     }
 
+    /// <summary>
+    /// The change begins: the current state's Exit callbacks run with NextState already set.
+    /// </summary>
     public void ChangeState(GameState i_State)
     {
         NextState = i_State;
         if (m_AnyState != null)
             m_AnyState(CurrentState, CallbackType.Exit);
+    }
 
-        CurrentState = i_State;
+    /// <summary>
+    /// NextState has loaded: it becomes the current state and its Enter callbacks run.
+    /// </summary>
+    public void EnterNextState()
+    {
+        CurrentState = NextState;
         if (m_AnyState != null)
             m_AnyState(CurrentState, CallbackType.Enter);
     }

@@ -1,8 +1,11 @@
+using System.Collections;
+
 namespace SBK_Window
 {
     /// <summary>
-    /// Transition between two places of the game: once loaded it removes m_RemoveWindow, moves
-    /// Gameflow to m_NextState and closes. The caller sets the static fields before LoadWindow.
+    /// Transition between two places of the game: it starts Gameflow's change to m_NextState and
+    /// removes m_RemoveWindow; once the next place has loaded, Gameflow enters it and the window
+    /// closes. The caller sets the static fields before LoadWindow.
     /// </summary>
     public class LoadingWindow : Window
     {
@@ -25,9 +28,18 @@ namespace SBK_Window
         protected override void Start()
         {
             base.Start();
+            StartCoroutine(Load());
+        }
 
-            Singleton<WindowManager>.Instance.RemoveWindow(m_RemoveWindow);
+        IEnumerator Load()
+        {
             Singleton<Gameflow>.Instance.ChangeState(m_NextState);
+            Singleton<WindowManager>.Instance.RemoveWindow(m_RemoveWindow);
+
+            // The next place loads.
+            yield return null;
+
+            Singleton<Gameflow>.Instance.EnterNextState();
             Close();
         }
     }

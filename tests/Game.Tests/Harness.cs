@@ -125,11 +125,13 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Boots and waits until the player is logged in and the save is loaded.
+        /// Boots and waits until the player is logged in and the save is loaded; i_AtStart runs
+        /// before, as the game's systems do at start.
         /// </summary>
-        public static void Login()
+        public static void Login(Action i_AtStart = null)
         {
             BuildBoot();
+            i_AtStart?.Invoke();
             Until(() => LoginManager.Instance.m_IsLoggedIn && SaveServerManager.Instance.m_LoadGameState.userId != null);
         }
     }
