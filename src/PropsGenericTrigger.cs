@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PropsGenericTrigger : MonoBehaviour
 {
-    [Tooltip("The component that implements ITriggerable.")]
+    [Tooltip("The prop whose zone this is; it implements ITriggerable.")]
     public MonoBehaviour m_Triggerable;
 
     void OnTriggerEnter(Collider i_Collider)
