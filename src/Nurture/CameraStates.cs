@@ -7,7 +7,7 @@ namespace Nurture
     /// </summary>
     public class CameraIdleState : State
     {
-        protected NurtureCamera m_Camera;
+        private NurtureCamera m_Camera;
 
         public CameraIdleState(GameObject i_Owner) : base (i_Owner)
         {
@@ -36,13 +36,16 @@ namespace Nurture
     /// Moves the camera to Target at FadeSpeed; on arrival the camera goes to NextState and
     /// m_OnFadeInEnd is raised with it.
     /// </summary>
-    public class CameraFadeInState : CameraIdleState
+    public class CameraFadeInState : State
     {
         public Vector3 Target;
         public int NextState;
 
+        private NurtureCamera m_Camera;
+
         public CameraFadeInState(GameObject i_Owner) : base (i_Owner)
         {
+            m_Camera = Owner.GetComponent<NurtureCamera>();
         }
 
         public override void OnEnter()
@@ -54,6 +57,7 @@ namespace Nurture
 
         public override void OnLateUpdate()
         {
+            base.OnLateUpdate();
             m_Camera.transform.position = Vector3.MoveTowards(m_Camera.transform.position, Target, m_Camera.FadeSpeed * Time.deltaTime);
 
             if (m_Camera.transform.position == Target)

@@ -13,12 +13,6 @@ namespace Game.Tests
     /// </summary>
     public class ApiTests : GameTest
     {
-        static string GuestToken(UsersApi i_Users, string i_DeviceId)
-        {
-            GuestLoginInfo l_info = new GuestLoginInfo { deviceId = i_DeviceId, clientVersion = MIN_CLIENT_VERSION };
-            return Get<InlineResponse200>((s, e) => i_Users.GuestLogin(l_info, s, e)).accessToken.token;
-        }
-
         static string UserId(string i_Token)
         {
             return Get<LoadGameState>((s, e) => new GameApi(BasePath).GetSave(i_Token, s, e)).userId;
@@ -28,7 +22,7 @@ namespace Game.Tests
         public void UsersApi_LogsInNamesLinksAndLogsOut()
         {
             UsersApi l_users = new UsersApi(BasePath);
-            string l_token = GuestToken(l_users, Guid.NewGuid().ToString());
+            string l_token = GuestToken();
             string l_facebook = Guid.NewGuid().ToString();
 
             Do((s, e) => l_users.SetPlayerInfo(l_token, new GuestPlayerInfo { name = "Ann", gender = "f" }, s, e));
@@ -37,7 +31,7 @@ namespace Game.Tests
             PublicUser l_me = Get<PublicUser>((s, e) => l_users.GetPublicUser(l_token, UserId(l_token), s, e));
             Assert.Equal(("Ann", "f", 7L, l_facebook), (l_me.name, l_me.gender, l_me.parkLevel.Value, l_me.facebookId));
 
-            string l_other = GuestToken(l_users, Guid.NewGuid().ToString());
+            string l_other = GuestToken();
             Assert.Contains(Get<List<PublicUser>>((s, e) => l_users.GetRandomFacebookUsers(l_other, 500, s, e)), u => u.userId == l_me.userId);
             InlineResponse200 l_facebookLogin = Get<InlineResponse200>((s, e) => l_users.FacebookLogin(new FacebookLoginInfo { facebookAccessToken = l_facebook, clientVersion = MIN_CLIENT_VERSION }, s, e));
             Assert.Equal(l_me.userId, UserId(l_facebookLogin.accessToken.token));
@@ -56,8 +50,8 @@ namespace Game.Tests
         {
             GameApi l_game = new GameApi(BasePath);
             UsersApi l_users = new UsersApi(BasePath);
-            string l_token = GuestToken(l_users, Guid.NewGuid().ToString());
-            string l_host = GuestToken(l_users, Guid.NewGuid().ToString());
+            string l_token = GuestToken();
+            string l_host = GuestToken();
             long l_parkLevel = 100000 + DateTime.UtcNow.Ticks % 100000;
             Do((s, e) => l_users.SetParkLevel(l_host, new SetParkLevelBody { parkLevel = l_parkLevel }, s, e));
             Do((s, e) => l_users.LinkFacebookAccount(l_host, "fb-" + l_parkLevel, s, e));
@@ -85,8 +79,8 @@ namespace Game.Tests
         {
             LevelApi l_levels = new LevelApi(BasePath);
             UsersApi l_users = new UsersApi(BasePath);
-            string l_owner = GuestToken(l_users, Guid.NewGuid().ToString());
-            string l_visitor = GuestToken(l_users, Guid.NewGuid().ToString());
+            string l_owner = GuestToken();
+            string l_visitor = GuestToken();
 
             long l_id = Get<InlineResponse2004>((s, e) => l_levels.SaveLevel(l_owner, new SaveLevel { levelData = "{\"steps\":1}", version = 1 }, s, e)).levelId.Value;
             Do((s, e) => l_levels.UpdateLevel(l_owner, l_id, new SaveLevel { levelData = "{\"steps\":2}", version = 2 }, s, e));
@@ -110,8 +104,8 @@ namespace Game.Tests
         {
             AdminApi l_admin = new AdminApi(BasePath);
             UsersApi l_users = new UsersApi(BasePath);
-            string l_player = GuestToken(l_users, Guid.NewGuid().ToString());
-            string l_token = Get<AccessToken>((s, e) => l_users.CheaterLogin(GuestToken(l_users, Guid.NewGuid().ToString()), new CheaterLoginBody { password = ADMIN_PASSWORD }, s, e)).token;
+            string l_player = GuestToken();
+            string l_token = Get<AccessToken>((s, e) => l_users.CheaterLogin(GuestToken(), new CheaterLoginBody { password = ADMIN_PASSWORD }, s, e)).token;
 
             Assert.Equal(403, Fail(e => l_admin.GetGameConfig(l_player, null, e)).m_StatusCode);
             GameConfig l_config = Get<GameConfig>((s, e) => l_admin.GetGameConfig(l_token, s, e));
@@ -137,10 +131,10 @@ namespace Game.Tests
             Do((s, e) => l_server.GetDebugServerInfo(s, e));
 
             UsersApi l_users = new UsersApi(BasePath);
-            string l_userId = UserId(GuestToken(l_users, Guid.NewGuid().ToString()));
+            string l_userId = UserId(GuestToken());
             string l_device = Guid.NewGuid().ToString();
             Do((s, e) => l_server.DebugUserInfo(new DebugUserInfoBody { userId = l_userId, deviceId = l_device }, s, e));
-            Assert.Equal(l_userId, UserId(GuestToken(l_users, l_device)));
+            Assert.Equal(l_userId, UserId(GuestToken(l_device)));
             Assert.Equal(404, Fail(e => l_server.DebugUserInfo(new DebugUserInfoBody { userId = "nobody", deviceId = l_device }, null, e)).m_StatusCode);
         }
 

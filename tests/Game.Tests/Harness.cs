@@ -6,6 +6,8 @@ using System.Net;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using IO.Swagger.Api;
+using IO.Swagger.Model;
 using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using Xunit;
@@ -68,6 +70,20 @@ namespace Game.Tests
         {
             for (int i = 0; i < i_Count; i++)
                 Engine.Frame(i_DeltaTime);
+        }
+
+        public static T Part<T>(string i_Name) where T : Component
+        {
+            return new GameObject(i_Name).AddComponent<T>();
+        }
+
+        /// <summary>
+        /// The token of a guest login from that device, a new one by default.
+        /// </summary>
+        public static string GuestToken(string i_DeviceId = null)
+        {
+            GuestLoginInfo l_info = new GuestLoginInfo { deviceId = i_DeviceId ?? Guid.NewGuid().ToString(), clientVersion = MIN_CLIENT_VERSION };
+            return Get<InlineResponse200>((s, e) => new UsersApi(BasePath).GuestLogin(l_info, s, e)).accessToken.token;
         }
 
         /// <summary>

@@ -158,8 +158,7 @@ namespace Game.Tests
             string l_token = Token;
             if (!i_SameUser)
             {
-                UsersApi l_users = new UsersApi(BasePath);
-                l_token = Get<InlineResponse200>((s, e) => l_users.GuestLogin(new GuestLoginInfo { deviceId = Guid.NewGuid().ToString(), clientVersion = MIN_CLIENT_VERSION }, s, e)).accessToken.token;
+                l_token = GuestToken();
                 DebugUserInfoBody l_debug = new DebugUserInfoBody { userId = ServerSave(l_token).userId, deviceId = SystemInfo.deviceUniqueIdentifier };
                 Do((s, e) => new ServerApi(BasePath).DebugUserInfo(l_debug, s, e));
             }
@@ -237,7 +236,7 @@ namespace Game.Tests
         {
             UsersApi l_users = new UsersApi(BasePath);
             LevelApi l_levels = new LevelApi(BasePath);
-            string l_host = Get<InlineResponse200>((s, e) => l_users.GuestLogin(new GuestLoginInfo { deviceId = Guid.NewGuid().ToString(), clientVersion = MIN_CLIENT_VERSION }, s, e)).accessToken.token;
+            string l_host = GuestToken();
             long l_parkLevel = 200000 + DateTime.UtcNow.Ticks % 100000;
             Do((s, e) => l_users.SetParkLevel(l_host, new SetParkLevelBody { parkLevel = l_parkLevel }, s, e));
             Get<InlineResponse2004>((s, e) => l_levels.SaveLevel(l_host, new SaveLevel { levelData = "host show" }, s, e));

@@ -17,11 +17,6 @@ namespace Game.Tests
     /// </summary>
     public class SceneTests : GameTest
     {
-        static T Part<T>(string i_Name) where T : Component
-        {
-            return new GameObject(i_Name).AddComponent<T>();
-        }
-
         static UIInfo Overlay()
         {
             GameObject l_object = new GameObject("UIInfo");

@@ -16,11 +16,6 @@ namespace Game.Tests
     /// </summary>
     public class WindowTests : GameTest
     {
-        static T Part<T>(string i_Name) where T : Component
-        {
-            return new GameObject(i_Name).AddComponent<T>();
-        }
-
         static StarResultWindow ResultWindow(int i_Spectators, int i_StarsBefore)
         {
             PropsManager.Instance.m_SpectatorHandler.CurrentSpectators = i_Spectators;
@@ -132,7 +127,7 @@ namespace Game.Tests
         public void VisitorHUD_ShowsTheHostAndGoesHome()
         {
             UsersApi l_users = new UsersApi(BasePath);
-            string l_host = Get<InlineResponse200>((s, e) => l_users.GuestLogin(new GuestLoginInfo { deviceId = Guid.NewGuid().ToString(), clientVersion = MIN_CLIENT_VERSION }, s, e)).accessToken.token;
+            string l_host = GuestToken();
             long l_parkLevel = 300000 + DateTime.UtcNow.Ticks % 100000;
             Do((s, e) => l_users.SetParkLevel(l_host, new SetParkLevelBody { parkLevel = l_parkLevel }, s, e));
             Do((s, e) => l_users.SetPlayerInfo(l_host, new GuestPlayerInfo { name = "Host" }, s, e));
