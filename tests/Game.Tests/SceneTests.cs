@@ -123,7 +123,7 @@ namespace Game.Tests
 
             BEUtil.SetHighlight(true, l_building, "_Tint");
             BEUtil.SetHighlight(true, l_building, "_Tint");
-            Assert.Equal(1, Highlighted().Count);
+            Assert.Single(Highlighted());
             Assert.Equal(0.5f, l_grey.materials[0].color.r);
             Frames(10, 0.075f);
             Assert.Equal(0.75f, l_grey.materials[0].color.g, 3);
