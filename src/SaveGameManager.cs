@@ -4,17 +4,13 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// One entry of the local save: how to read, write and reset its data.
+/// How an entry of the local save reads, writes and resets its data.
 /// </summary>
 public class RegisteredGameData
 {
     public delegate void Load(BinaryReader i_Reader);
     public delegate void Save(BinaryWriter i_Writer);
     public delegate void Reset();
-
-    public Load m_Load;
-    public Save m_Save;
-    public Reset m_Reset;
 }
 
 /// <summary>
@@ -22,18 +18,14 @@ public class RegisteredGameData
 /// </summary>
 public class SaveGameManager : Singleton<SaveGameManager>
 {
-    Dictionary<string, RegisteredGameData> m_Registered = new Dictionary<string, RegisteredGameData>();
+    Dictionary<string, RegisteredGameData.Save> m_Registered = new Dictionary<string, RegisteredGameData.Save>();
 
     /// <summary>
     /// Reads the entry's file at once; an entry with no file, or one that cannot be read, is reset.
     /// </summary>
     public void Register(string i_ID, RegisteredGameData.Load i_Load, RegisteredGameData.Save i_Save, RegisteredGameData.Reset i_Reset)
     {
-        RegisteredGameData l_data = new RegisteredGameData();
-        l_data.m_Load = i_Load;
-        l_data.m_Save = i_Save;
-        l_data.m_Reset = i_Reset;
-        m_Registered[i_ID] = l_data;
+        m_Registered[i_ID] = i_Save;
 
         try
         {
@@ -52,11 +44,11 @@ public class SaveGameManager : Singleton<SaveGameManager>
     {
         Directory.CreateDirectory(Application.persistentDataPath);
 
-        foreach (KeyValuePair<string, RegisteredGameData> l_entry in m_Registered)
+        foreach (KeyValuePair<string, RegisteredGameData.Save> l_entry in m_Registered)
         {
             using (BinaryWriter l_writer = new BinaryWriter(File.Create(GetPath(l_entry.Key))))
             {
-                l_entry.Value.m_Save(l_writer);
+                l_entry.Value(l_writer);
             }
         }
     }
