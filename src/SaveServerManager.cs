@@ -61,7 +61,7 @@ public class SaveServerManager : Singleton<SaveServerManager>
     private const float                             m_ServerWaitTime = 300.0f;
 
     private bool                                    m_LoggedIn = false;
-    private bool                                    m_DontSave = false;
+    private bool                                    m_DontSave = true;
     private bool                                    m_GameLoaded = false; // Whether we read and processed the savefile after login
 
     private bool                                    m_ExitingVistingPark = false;   // Used to prevent the save from the visit park from being sent to the server.
@@ -209,7 +209,7 @@ public class SaveServerManager : Singleton<SaveServerManager>
     {
         foreach (KeyValuePair<string, Registered> entry in m_RegisteredSaves)
         {
-            if(id == entry.Key)
+            if(id.Replace(".", "_") == entry.Key)
             {
                 WriteData(entry.Value);
                 break;

@@ -188,7 +188,14 @@ namespace Game.Tests
         [Fact]
         public void Send_EveryFiveMinutesAndOnQuit_OnlyLoggedInAndLoadedSinceTheLastLogout()
         {
-            Login();
+            // Logged in, the save not loaded yet: nothing is sent.
+            BuildBoot();
+            Until(() => LoginManager.Instance.m_IsLoggedIn);
+            Engine.ApplicationFocus(false);
+            Assert.Null(Stamp());
+            Until(() => SaveServerManager.Instance.m_LoadGameState.userId != null);
+            Assert.Empty(ServerSave(Token).gameData);
+
             Engine.ApplicationFocus(false);
             object l_stamp = Stamp();
             Assert.NotNull(l_stamp);
@@ -221,7 +228,7 @@ namespace Game.Tests
 
             m_Park = 7;
             m_Wallet = 8;
-            SaveServerManager.Instance.SaveSpecific("Test_Park");
+            SaveServerManager.Instance.SaveSpecific("Test.Park");
             Dictionary<string, object> l_save = SaveServerManager.Instance.GetUserData();
             Assert.Equal((7, -1), (Read(l_save["Test_Park"]), Read(l_save["Test_Wallet"])));
 

@@ -110,7 +110,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StarResult_ACustomShowPaysNothingAndOpensTheCustomResult()
+        public void StarResult_ACustomShowPaysTheStarCoinsAppliesNoXPAndOpensTheCustomResult()
         {
             Gameflow.Instance.ChangeState(Gameflow.GameState.TestCustomMinigame);
             Gameflow.Instance.EnterNextState();
