@@ -545,9 +545,11 @@ public class SaveServerManager : Singleton<SaveServerManager>
     {
         bool useLocal = (i_GameData.m_SwitchReaction != SwitchReaction.KeepsSave);
 
-        string value = GetData(useLocal)[i_GameData.m_ID].ResultToString();
+        object value;
+        if (!GetData(useLocal).TryGetValue(i_GameData.m_ID, out value))
+            return false;
 
-        return ReadSaveGame(i_GameData.m_ID, i_GameData.m_Load, value);
+        return ReadSaveGame(i_GameData.m_ID, i_GameData.m_Load, value.ResultToString());
     }
 
     private bool ReadSaveGame(string i_ID, System.Action<BinaryReader> i_Reader, string i_SaveContent)

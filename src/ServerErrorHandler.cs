@@ -57,9 +57,9 @@ public class ServerErrorHandler : Singleton<ServerErrorHandler>
 		// returns with no popup or logout, and i_Effect is ignored.
 		case 401: // Unauthorized error code
 			// Decode response text
-			Dictionary<string, object> json = (Dictionary<string, object>)DRAVATRO.MiniJSON.Json.Deserialize(i_Response.m_TextContent);
+			Dictionary<string, object> json = DRAVATRO.MiniJSON.Json.Deserialize(i_Response.m_TextContent) as Dictionary<string, object>;
 			// Check response error code
-			if(json.ContainsKey("code"))
+			if(json != null && json.ContainsKey("code"))
 			{
 				if(json["code"].ResultToString() == "invalid_token")
 				{

@@ -282,7 +282,7 @@ public class ServerManager : Singleton<ServerManager>
 				}
 				else
 				{
-					ServerTime.Initialize((DateTime.Now - new DateTime(1970, 01, 01)).TotalMilliseconds);
+					ServerTime.Initialize((DateTime.UtcNow - new DateTime(1970, 01, 01)).TotalMilliseconds);
 				}
 
 				m_Initialized = true;

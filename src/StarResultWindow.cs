@@ -140,15 +140,14 @@ public class StarResultWindow : Window
             PropsManager.Instance.m_SpectatorHandler.FeedSpectatorIncrease(0);
         }
 
-        for (int i = 0; i < m_StarLabels.Length; i++)
-            m_StarLabels[i].text = PropsManager.Instance.m_LevelData.m_Results[i].m_CoinsAwarded.ToString();
-
-
         // check star thresholds for this minigame
         if (ProfileManager.Instance.VisitingPark)
             results = CustomDolphinShowManager.Instance.m_Rewards;
         else
             results = PropsManager.Instance.m_LevelData.m_Results;
+
+        for (int i = 0; i < m_StarLabels.Length; i++)
+            m_StarLabels[i].text = results[i].m_CoinsAwarded.ToString();
 
         AudioManager.Instance.Play(AudioID_Global.sw_cr_increase);
     }
@@ -163,6 +162,8 @@ public class StarResultWindow : Window
             // of the remaining gap per millisecond of frame time. Example: gap 200 at a 16 ms
             // frame gives 200 - (0.1 + 32) = 167.9.
             m_CoinDifference -= 0.1f + (m_CoinDifference / 100) * Time.deltaTime * 1000;
+            if (m_CoinDifference < 0)
+                m_CoinDifference = 0;
 
             m_CoinCount.text = (ScoreManager.Instance.GetCoins() - (int)m_CoinDifference).ToString();
         }
@@ -181,7 +182,7 @@ public class StarResultWindow : Window
 
                 Invoke("GoToResultPopup", m_TimeWaitEnd);
 
-                if(m_StarCoinGiven[0])
+                if(m_StarCoinGiven[0] || PropsManager.Instance.m_SpectatorHandler.CurrentSpectators >= results[0].m_Spectators)
                     AudioManager.Instance.Play(AudioID_Global.ui_succeed_score);
                 else
                     AudioManager.Instance.Play(AudioID_Global.ui_fail_score);
@@ -302,7 +303,7 @@ public class StarResultWindow : Window
 	{
 		// The delay lets the star animation play before the balance changes.
 		yield return new WaitForSeconds (0.75f);
-        ScoreManager.Instance.AddCoins(PropsManager.Instance.m_LevelData.m_Results[star].m_CoinsAwarded);
+        ScoreManager.Instance.AddCoins(results[star].m_CoinsAwarded);
         if (m_CustomShow == false)
         {
             m_TotalBonusCoinsAwarded += results[star].m_CoinsAwarded;

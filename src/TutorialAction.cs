@@ -1,6 +1,6 @@
 /// <summary>
 /// Values are set explicitly and do not follow declaration order, so moving a line does not change
-/// its number. 53 to 58 are not assigned.
+/// its number. 55 to 58 are not assigned.
 /// </summary>
 public enum TutorialAction {
 
@@ -8,10 +8,6 @@ public enum TutorialAction {
 		
 	BuildTutorial_TabBuildMenu = 1,
 	BuildTutorial_AcceptPosition = 2,
-	/// <summary>
-	/// 49 and 50 are also given to Stage_SequenceStart and Stage_SequenceMove. Names sharing a
-	/// value compare equal, so a check for BuildTutorial_Rotate also matches Stage_SequenceStart.
-	/// </summary>
 	BuildTutorial_Rotate = 49,
 	BuildTutorial_MoveBuilding = 50,
 	BuildTutorial_BuildingValid = 51,
@@ -29,8 +25,8 @@ public enum TutorialAction {
 	StageSelector_GoToStage1 = 12,
 	
 	Stage_SequenceComplete = 13, 
-	Stage_SequenceStart = 49, 
-	Stage_SequenceMove = 50,
+	Stage_SequenceStart = 53, 
+	Stage_SequenceMove = 54,
 
 	TheatreBuild_CustomEditor = 14,
 	

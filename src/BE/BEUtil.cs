@@ -203,6 +203,9 @@ namespace BE
 
                 for (int i = 0; i < renderers.Length; i++)
                 {
+                    if (renderers[i].name.Contains("Grid"))
+                        continue;
+
                     for (int j = 0; j < renderers[i].materials.Length; j++)
                     {
                         if ((!renderers[i].materials[j].HasProperty("_Color") || renderers[i].materials[j].GetColor("_Color").r == 0.0f ||

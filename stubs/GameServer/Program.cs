@@ -314,7 +314,7 @@ namespace GameServerStandIn
                 l_store.Config = (JsonObject)c.Json;
                 return Ok();
             });
-            Admin("GET", "/admin/livecount", c => Json(new JsonObject { ["count"] = l_store.Users.Count(u => u.LastSeen > DateTime.UtcNow.AddMinutes(-5)) }));
+            Admin("GET", "/admin/livecount", c => Json(JsonValue.Create(l_store.Users.Count(u => u.LastSeen > DateTime.UtcNow.AddMinutes(-5)))));
             Admin("POST", "/admin/message", c =>
             {
                 JsonNode l_message = c.Json;

@@ -112,7 +112,7 @@ namespace Game.Tests
             l_config.balancing["fishPrice"] = 12;
             Do((s, e) => l_admin.SetGameConfig(l_token, l_config, s, e));
             Assert.Equal(12L, Get<GameConfig>((s, e) => l_admin.GetGameConfig(l_token, s, e)).balancing["fishPrice"]);
-            Do((s, e) => l_admin.GetLiveUserCount(l_token, s, e));
+            Assert.InRange(Get<long>((s, e) => l_admin.GetLiveUserCount(l_token, s, e)), 2L, long.MaxValue);
 
             Do((s, e) => l_admin.SendMessage(l_token, new Message { title = "Hi", text = "Gift", gifts = new MessageGifts { food = 3 } }, s, e));
             Notification l_message = Get<List<Notification>>((s, e) => new NotificationApi(BasePath).GetMyNotifications(l_player, s, e)).Single();

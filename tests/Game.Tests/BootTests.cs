@@ -110,6 +110,8 @@ namespace Game.Tests
         [InlineData(401, "{\"code\":\"invalid_token\"}", ServerError.TokenExpired)]
         [InlineData(401, "{\"code\":\"revoked_token\"}", ServerError.MultipleDevices)]
         [InlineData(401, "{\"code\":\"other\"}", ServerError.None)]
+        [InlineData(401, "", ServerError.None)]
+        [InlineData(401, "[]", ServerError.None)]
         public void PushError_StatusRulesComeBeforeTheEffect(int i_Status, string i_Text, ServerError i_Expected)
         {
             ServerErrorHandler.Instance.PushError(ServerError.Generic, ServerErrorEffect.ErrorPopup, Response(i_Status, i_Text));

@@ -283,9 +283,11 @@ namespace Game.Tests
         [Fact]
         public void Initialize_WhileVisiting_ReturnsToThePlayer()
         {
-            Login();
+            Login(RegisterBlobs);
+            m_Park = 5;
             ProfileManager.Instance.m_HostData = new InlineResponse2003 { ui = new PublicUser { userId = SaveServerManager.Instance.m_LoadGameState.userId } };
             SaveServerManager.Instance.SwitchSave(new Dictionary<string, object>());
+            Assert.Equal(5, m_Park);
 
             ServerManager.Instance.Initialize();
 

@@ -124,6 +124,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StarResult_WhileVisitingPaysAndShowsTheCustomShowRewards()
+        {
+            Login();
+            ProfileManager.Instance.m_HostData = new InlineResponse2003 { ui = new PublicUser { userId = SaveServerManager.Instance.m_LoadGameState.userId } };
+            SaveServerManager.Instance.SwitchSave(new Dictionary<string, object>());
+            CustomDolphinShowManager.Instance.m_Rewards = new[] {
+                new LevelData.ResultThreshold { m_Spectators = 10, m_CoinsAwarded = 1 },
+                new LevelData.ResultThreshold { m_Spectators = 20, m_CoinsAwarded = 2 },
+                new LevelData.ResultThreshold { m_Spectators = 30, m_CoinsAwarded = 3 } };
+            StarResultWindow l_window = ResultWindow(90, 0);
+            Frames(60, 0.05f);
+
+            Assert.Equal(("3", 106), (l_window.m_StarLabels[2].text, ScoreManager.Instance.GetCoins()));
+        }
+
+        [Fact]
         public void VisitorHUD_ShowsTheHostAndGoesHome()
         {
             UsersApi l_users = new UsersApi(BasePath);

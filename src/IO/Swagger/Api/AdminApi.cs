@@ -123,12 +123,12 @@ namespace IO.Swagger.Api
         /// </summary>
         /// <param name="Authorization">Admin access token</param>
         /// <returns></returns> 
-        public void GetLiveUserCount(string authorization, Action i_SuccessCallback = null, Action<ServerResponse> i_ErrorCallback = null)
+        public void GetLiveUserCount(string authorization, Action<long> i_SuccessCallback = null, Action<ServerResponse> i_ErrorCallback = null)
         {
             // verify the required parameter 'authorization' is set
             if (authorization == null) throw new ApiException(400, "Missing required parameter 'authorization' when calling GetLiveUserCount");
 
-            // The success callback takes no arguments, so the response body is not passed to it.
+            // The success callback gets the count that the response body holds.
             var path = "/admin/livecount";
             var queryParams = new Dictionary<String, String>();
             var headerParams = new Dictionary<String, String>();
@@ -146,7 +146,7 @@ namespace IO.Swagger.Api
                     if(i_Response.m_StatusCode == 200)
                     {
                         if(i_SuccessCallback != null)
-                           i_SuccessCallback();
+                           i_SuccessCallback(Newtonsoft.Json.JsonConvert.DeserializeObject<long>(i_Response.m_TextContent));
                     }
                     else
                     {

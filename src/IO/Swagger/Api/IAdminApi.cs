@@ -18,7 +18,7 @@ namespace IO.Swagger.Api
         /// <summary>
         /// Get number of live users
         /// </summary>
-        void GetLiveUserCount (string authorization,System.Action i_SuccessCallback, System.Action<ServerResponse> i_ErrorCallback);
+        void GetLiveUserCount (string authorization,System.Action<long> i_SuccessCallback, System.Action<ServerResponse> i_ErrorCallback);
         /// <summary>
         /// Remove users and there level from DB
         /// </summary>
